@@ -27,8 +27,8 @@ namespace DrawMethod_YZYYLJZXXL_Z_SJF
                 var ang =d["a"] * Math.PI / 180;
                 var P = d["P"] * Math.PI / 180;
 
-                // Atan of dx/dy gives a heading only within ±90°, so the shift below places it on
-                // the correct side by the sign of dx. When y1 equals y0 the division yields
+                // Atan of dx/dy gives a heading only within ±90°, so the two shifts below add
+                // up to π where dy is negative. When y1 equals y0 the division yields
                 // ±infinity (Atan gives ±π/2), or NaN if x also matches.
                 var ang0 = Math.Atan((x1 - x0) / (y1 - y0));
                 if (x1 - x0 > 0)
@@ -42,7 +42,7 @@ namespace DrawMethod_YZYYLJZXXL_Z_SJF
 
                 var ang2 = ang0 + ang - Math.PI / 2;
 
-                if (x1 - x0 < 0)
+                if ((x1 - x0 > 0) != (y1 - y0 < 0))
                 {
                     ang2 -= Math.PI;
                 }

@@ -47,12 +47,13 @@ public class DrawMethodTests
     [InlineData(-100, 100)]
     [InlineData(100, -100)]
     [InlineData(-100, -100)]
-    public void SectionsLieSquareAcrossDiagonalPaths(double x1, double y1)
+    public void SectionsLieSquareAndRaiseTheRightSideOnDiagonalPaths(double x1, double y1)
     {
-        foreach (var section in Draw(x1, y1, 90, 0).Outlines)
+        foreach (var section in Draw(x1, y1, 90, 10).Outlines)
         {
             double wx = section[2].X - section[1].X, wy = section[2].Y - section[1].Y;
             Assert.Equal(0, wx * x1 + wy * y1, 9);
+            Assert.True(x1 * wy - y1 * wx < 0);
         }
     }
 
