@@ -23,7 +23,6 @@ namespace DrawMethod_YZYYLJZXXL_Z_SJF
                 var x0 = d["X0"]; var y0 = d["Y0"]; var z0 = d["Z0"];
                 var x1 = d["X1"]; var y1 = d["Y1"]; var z1 = d["Z1"];
 
-                var distance = Math.Sqrt((x1 - x0) * (x1 - x0) + (y1 - y0) * (y1 - y0) + (z1 - z0) * (z1 - z0));
                 var ang =d["a"] * Math.PI / 180;
                 var P = d["P"] * Math.PI / 180;
 
@@ -52,12 +51,10 @@ namespace DrawMethod_YZYYLJZXXL_Z_SJF
                 }
 
                 var H = d["H"];
-                var d3 = distance * Math.Sin(ang);
                 var p1 = P;
                 var p2 = P;
                 var tlrtheta = d["WW1"];
                 var r = d["WW2"];
-                var temp = Math.Tan(ang);
                 
                 // Half-width of the section, widened by 1/sin(a) because it is cut at angle a to
                 // the path and scaled by cos(P). For example, WW1 = 100, a = 90°, P = 0 gives tlr
