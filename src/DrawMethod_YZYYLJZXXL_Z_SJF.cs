@@ -34,20 +34,12 @@ namespace DrawMethod_YZYYLJZXXL_Z_SJF
                 {
                     ang0 -= Math.PI;
                 }
-                else
-                {
-                    ang0 -= 0;
-                }
 
                 var ang2 = ang0 + ang - Math.PI / 2;
 
                 if ((x1 - x0 > 0) != (y1 - y0 < 0))
                 {
                     ang2 -= Math.PI;
-                }
-                else
-                {
-                    ang2 -= 0;
                 }
 
                 var H = d["H"];
