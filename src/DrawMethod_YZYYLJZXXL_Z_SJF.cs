@@ -45,24 +45,24 @@ namespace DrawMethod_YZYYLJZXXL_Z_SJF
                 var H = d["H"];
                 var p1 = P;
                 var p2 = P;
-                var tlrtheta = d["WW1"];
-                var r = d["WW2"];
+                var width0 = d["WW1"];
+                var width1 = d["WW2"];
                 
                 // Half-width of the section, widened by 1/sin(a) because it is cut at angle a to
-                // the path and scaled by cos(P). For example, WW1 = 100, a = 90°, P = 0 gives tlr
-                // = 50. An angle a of 0 makes this infinite.
-                var tlr = tlrtheta / Math.Sin(ang) * Math.Cos(P) / 2;
-                var rr = r / Math.Sin(ang) * Math.Cos(P) / 2;
+                // the path and scaled by cos(P). For example, WW1 = 100, a = 90°, P = 0 gives
+                // halfWidth0 = 50. An angle a of 0 makes this infinite.
+                var halfWidth0 = width0 / Math.Sin(ang) * Math.Cos(P) / 2;
+                var halfWidth1 = width1 / Math.Sin(ang) * Math.Cos(P) / 2;
 
                 // The four corners lie in the local XZ plane and are tilted by P, so opposite
-                // edges rise and fall by tlr·tan(P). The bottom edge runs from -tlr·tan(P) to
-                // +tlr·tan(P).
+                // edges rise and fall by halfWidth0·tan(P). The bottom edge runs from
+                // -halfWidth0·tan(P) to +halfWidth0·tan(P).
                 var v0 = new Point[]
                 {
-                    new Point(-tlr,0,H-tlr*Math.Tan(p1)),
-                    new Point(-tlr,0,-tlr*Math.Tan(p1)),
-                    new Point(tlr,0,tlr*Math.Tan(p1)),
-                    new Point(tlr,0,H+tlr*Math.Tan(p1))
+                    new Point(-halfWidth0,0,H-halfWidth0*Math.Tan(p1)),
+                    new Point(-halfWidth0,0,-halfWidth0*Math.Tan(p1)),
+                    new Point(halfWidth0,0,halfWidth0*Math.Tan(p1)),
+                    new Point(halfWidth0,0,H+halfWidth0*Math.Tan(p1))
                 };
                 // Both sections must get the same rotation before being moved, or the loft will
                 // twist between them.
@@ -71,10 +71,10 @@ namespace DrawMethod_YZYYLJZXXL_Z_SJF
                 CCreateObject.ObjectMove(id0, new Point(), new Point(x0, y0, z0));
                 var v1 = new Point[]
                 {
-                    new Point(-rr,0,H-rr*Math.Tan(p2)),
-                    new Point(-rr,0,-rr*Math.Tan(p2)),
-                    new Point(rr,0,rr*Math.Tan(p2)),
-                    new Point(rr,0,H+rr*Math.Tan(p2))
+                    new Point(-halfWidth1,0,H-halfWidth1*Math.Tan(p2)),
+                    new Point(-halfWidth1,0,-halfWidth1*Math.Tan(p2)),
+                    new Point(halfWidth1,0,halfWidth1*Math.Tan(p2)),
+                    new Point(halfWidth1,0,H+halfWidth1*Math.Tan(p2))
                 };
                 var id1 = CCreateObject.CreatePline(ref v1[0], v1.Length, true);
                 CCreateObject.ObjectTransform_Z(id1, ang2);
